@@ -4,8 +4,6 @@ using CyneVik.StonePillar;
 using CyneVik.Utils;
 using CyneVik.Ads;
 using CyneVik.HighScore;
-using CyneVik.InAppPurchaser;
-using CyneVik.Gift;
 
 /// <summary>
 /// Popup for a failed run; shows the result but saves no best height or stars.

@@ -1,11 +1,8 @@
 using UnityEngine;
 using CyneVik.StonePillar;
 using CyneVik.Ads;
-using CyneVik.InAppPurchaser;
-using CyneVik.Gift;
 using CyneVik.Utils;
 using CyneVik.HighScore;
-using CyneVik.PlayerAvatar;
 
 /// <summary>
 /// Landing menu; opening it hides the gamefield and clears the placed blocks.

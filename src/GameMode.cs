@@ -1,0 +1,7 @@
+namespace CyneVik.StonePillar;
+
+public enum GameMode
+{
+    Levels,
+    Endless
+}
