@@ -187,7 +187,7 @@ public class Transform : Component
     Transform parentTransform;
     public Vector3 localPosition;
 
-    public Transform parent { get => parentTransform; set => SetParent(value, true); }
+    public Transform parent => parentTransform;
     public int childCount => children.Count;
     public Transform GetChild(int index) => children[index];
 
