@@ -92,8 +92,8 @@ public static class Scenes
         levelItem.stars = new[] { Label(levelItem, "*").gameObject, Label(levelItem, "*").gameObject, Label(levelItem, "*").gameObject };
 
         var target = hud.targetWindow = Window<TargetWindow>(canvas);
-        target.countBlocTargetkObj = Node("BlockTarget", target);
-        target.countBlockTargetText = Label(target.countBlocTargetkObj.transform);
+        target.countBlockTargetObj = Node("BlockTarget", target);
+        target.countBlockTargetText = Label(target.countBlockTargetObj.transform);
         target.heightTargetObj = Node("HeightTarget", target);
         target.heightTargetText = Label(target.heightTargetObj.transform);
 

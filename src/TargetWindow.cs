@@ -11,7 +11,7 @@ using CyneVik.UI;
 public class TargetWindow : WindowPopup {
 
     [Header ("Target additional field")]
-    public GameObject countBlocTargetkObj;
+    public GameObject countBlockTargetObj;
     public Text countBlockTargetText;
 
     public GameObject heightTargetObj;
@@ -29,7 +29,7 @@ public class TargetWindow : WindowPopup {
             if (targetHeight > 0 && targetBlock > 0)
             {
 
-                countBlocTargetkObj.SetActive(true);
+                countBlockTargetObj.SetActive(true);
                 countBlockTargetText.text = targetBlock.ToString();
 
                 heightTargetObj.SetActive(true);
@@ -37,14 +37,14 @@ public class TargetWindow : WindowPopup {
             }
             else if (targetHeight > 0)
             {
-                countBlocTargetkObj.SetActive(false);
+                countBlockTargetObj.SetActive(false);
 
                 heightTargetObj.SetActive(true);
                 heightTargetText.text = targetHeight.ToString();
             }
             else if (targetBlock > 0)
             {
-                countBlocTargetkObj.SetActive(true);
+                countBlockTargetObj.SetActive(true);
                 countBlockTargetText.text = targetBlock.ToString();
 
                 heightTargetObj.SetActive(false);
@@ -52,7 +52,7 @@ public class TargetWindow : WindowPopup {
             else
             {
 
-                countBlocTargetkObj.SetActive(true);
+                countBlockTargetObj.SetActive(true);
                 countBlockTargetText.text = "∞";
 
                 heightTargetObj.SetActive(true);
@@ -62,7 +62,7 @@ public class TargetWindow : WindowPopup {
         else
         {
 
-            countBlocTargetkObj.SetActive(true);
+            countBlockTargetObj.SetActive(true);
             countBlockTargetText.text = "∞";
 
             heightTargetObj.SetActive(true);

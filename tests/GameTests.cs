@@ -89,7 +89,7 @@ public class GameTests
     public void TargetsPopupShowsTheLevelsTargetsAndPlayStartsAFrameLater()
     {
         Assert.Equal("TargetWindow: 2\n", Targets(1));
-        Assert.False(Object.FindObjectOfType<TargetWindow>().countBlocTargetkObj.activeSelf);
+        Assert.False(Object.FindObjectOfType<TargetWindow>().countBlockTargetObj.activeSelf);
         Assert.Equal("TargetWindow: 3 | 2\n", Targets(2));
         Assert.Equal("TargetWindow: 3\n", Targets(0));
         Assert.False(Object.FindObjectOfType<TargetWindow>().heightTargetObj.activeSelf);
