@@ -47,11 +47,11 @@ public class InGameWindow : WindowPopup
         }
 
         // A target of zero or less means the level has no block goal, so its bar is hidden.
-        var tagetBlock = Singleton<LevelManager>.Instance.GetBlockTarget(LevelManager.GetSelectedLevel());
-        if (tagetBlock > 0)
+        var targetBlock = Singleton<LevelManager>.Instance.GetBlockTarget(LevelManager.GetSelectedLevel());
+        if (targetBlock > 0)
         {
             progressBlock.gameObject.SetActive(true);
-            progressBlock.Init(tagetBlock);
+            progressBlock.Init(targetBlock);
         }
         else
         {
