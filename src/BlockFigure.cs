@@ -12,7 +12,7 @@ public class BlockFigure : MonoBehaviour {
         {
             // Only a shape still moving faster than 0.3 loses the game; a resting shape touching
             // the death line does not.
-            if(cachedRigidbody2D.velocity.magnitude > 0.3f)
+            if(cachedRigidbody2D.velocity.magnitude > FigurePrefab.SPEED_SLEEPING)
                 Singleton<GameplayManager>.Instance.ChangeState(HudMainMenuState.Lose);
         }
     }
