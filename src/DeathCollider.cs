@@ -5,12 +5,8 @@ public class DeathCollider : MonoBehaviour {
     
     void Awake()
     {
-        Camera cameraMain = Camera.main;
-        BoxCollider2D boxCollider = GetComponent<BoxCollider2D>();
-
-
         // Viewport (0.5, 0) is the bottom centre of the main camera's view.
-        transform.position = cameraMain.ViewportToWorldPoint(new Vector3(0.5f, 0f));
+        transform.position = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0f));
     }
 
 }
